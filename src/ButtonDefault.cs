@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ButtonDefault : MonoBehaviour
+{
+
+	public AudioClip clickSound;
+
+	/// <summary>
+	/// Plays the click sound through the shared SoundManager.
+	/// </summary>
+	public void DefButtonOnClick(){
+		SoundManager.instance.RandomizeSfx (clickSound);
+	}
+}
