@@ -274,6 +274,24 @@ public class Enemy : MovingObject
 
     }
     /// <summary>
+    /// A blocked move into the Player starts the attack; a block by anything else (null) tries the
+    /// other axis once through CheckMovement.
+    /// </summary>
+    protected override void OnCantMove<T>(T component)
+    {
+        Debug.Log("Enemy, OnCantMove<T>");
+        Player hitPlayer = component as Player;
+        if (hitPlayer != null)
+        {
+            StartCoroutine(EnemyAttack(hitPlayer));
+            adaAnimasi = true;
+        }
+        else
+        {
+            CheckMovement();
+        }
+    }
+    /// <summary>
     /// Final roll for a waiting monster. A failure turns it back into a hostile Enemy, and a
     /// success records the catch before deciding where it goes.
     /// </summary>
