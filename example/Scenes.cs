@@ -115,7 +115,7 @@ public static class Scenes
         return control;
     }
 
-    /// <summary>The confirm pop-up: question, Yes running CommandControl's command, No hiding it.</summary>
+    /// <summary>The confirm pop-up: question, Yes closing it and running CommandControl's command, No hiding it.</summary>
     static RUSurePopUp PopUp(string name, Transform canvas, CommandControl control)
     {
         GameObject go = UI(name, canvas);
@@ -123,7 +123,8 @@ public static class Scenes
         RUSurePopUp popUp = go.AddComponent<RUSurePopUp>();
         popUp.questionMessageText = Label("QuestionText", go.transform, "Are you sure?");
         RUSureYesButton yes = null;
-        Button yesButton = MakeButton("YesButton", go.transform, () => yes.RUSureYesOnClick());
+        Button yesButton = MakeButton("YesButton", go.transform, () => go.SetActive(false));
+        yesButton.onClick.AddListener(() => yes.RUSureYesOnClick());
         yes = yesButton.gameObject.AddComponent<RUSureYesButton>();
         yes.commandControlscript = control;
         popUp.yesTextButton = Label("YesText", yesButton.transform, "Yes");
@@ -429,9 +430,168 @@ public static class Scenes
         return girl;
     }
 
-    public static void Menu() { Common(new string[0]); }
+    // ---- scene 0: the menu ---------------------------------------------------------------------
 
-    public static void Collection() { Common(new string[0]); }
+    public static void Menu()
+    {
+        Transform canvas = Common(new string[0]);
+        CommandControl control = Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
+        RUSurePopUp popUp = PopUp("RUSurePopUp", canvas, control);
 
-    public static void Dialogue() { Common(new string[0]); }
+        GameObject boy = World("PlayerStartMenu", -6f, -2f);
+        boy.AddComponent<Rigidbody2D>();
+        AnimatorOn(boy);
+        PlayerStartMenu walker = boy.AddComponent<PlayerStartMenu>();
+        walker.moveTime = 0.5f;
+        walker.targetPost = new Vector3(0f, -2f, 0f);
+
+        Image title = ImageOf("Title", canvas, "title");
+        FadeIn fade = title.gameObject.AddComponent<FadeIn>();
+        fade.fadeIn = true;
+        fade.lastAlpha = 1f;
+        fade.displayTime = 1f;
+        fade.fadeTime = 1f;
+        fade.displayPanel = title;
+
+        GameObject buttons = UI("MenuButtons", canvas);
+        buttons.AddComponent<Rigidbody2D>();
+        MoveUI slide = buttons.AddComponent<MoveUI>();
+        slide.subjectGerak = buttons;
+        slide.targetPost = new Vector3(640f, -400f, 0f);
+        LoadSceneOnClick play = null;
+        Button playButton = MakeButton("PlayButton", buttons.transform, null);
+        MakeInvisOnClick invisible = playButton.gameObject.AddComponent<MakeInvisOnClick>();
+        invisible.pictureToGone = title;
+        playButton.onClick.AddListener(invisible.MakeInvis);
+        playButton.onClick.AddListener(slide.Gerakkan);
+        playButton.onClick.AddListener(() => play.LoadByIndex(3));
+        play = playButton.gameObject.AddComponent<LoadSceneOnClick>();
+        FillTextButton fill = playButton.gameObject.AddComponent<FillTextButton>();
+        fill.thisButtonText = Label("PlayButtonText", playButton.transform);
+        fill.displayText = "Play";
+        HoveringTextForUIControl hint = Label("PlayHint", buttons.transform, "Tap to start").gameObject.AddComponent<HoveringTextForUIControl>();
+        hint.followedObject = playButton.gameObject;
+
+        LoadSceneOnClick toCollection = null;
+        Button collection = MakeButton("CollectionButton", buttons.transform, () => toCollection.LoadByIndex(2), "Collection");
+        collection.gameObject.AddComponent<CollectionButton>();
+        toCollection = collection.gameObject.AddComponent<LoadSceneOnClick>();
+        AskingButton("QuitButton", buttons.transform, popUp, control, "Quit the game?", "Quit", "Quit");
+
+        QuestionButton question = null;
+        Button questionButton = MakeButton("QuestionButton", canvas, () => question.QuestionButtonOnClick(), "?");
+        question = questionButton.gameObject.AddComponent<QuestionButton>();
+        question.questionPanel = UI("QuestionPanel", canvas, false);
+        Label("HelpText", question.questionPanel.transform, "Walk to the exit, keep your candies,\nand make new buddies!");
+        NoButton close = null;
+        close = MakeButton("NoButton", question.questionPanel.transform, () => close.NoButtonOnClick(), "Close")
+            .gameObject.AddComponent<NoButton>();
+        close.hidePanel = question.questionPanel;
+        close.showPanel = questionButton.gameObject;
+
+        GameObject events = World("EventSystem");
+        EventSystem eventSystem = events.AddComponent<EventSystem>();
+        SelectOnInput select = events.AddComponent<SelectOnInput>();
+        select.eventSystem = eventSystem;
+        select.selectedObject = playButton.gameObject;
+    }
+
+    // ---- scene 2: the collection ---------------------------------------------------------------
+
+    public static void Collection()
+    {
+        Transform canvas = Common(new string[0]);
+        CommandControl control = Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
+        RUSurePopUp popUp = PopUp("RUSurePopUp", canvas, control);
+        GameControl data = World("CollectionDataControl").AddComponent<GameControl>();
+
+        GameObject main = UI("MainPanel", canvas);
+        CollectionMainPanel mainPanel = main.AddComponent<CollectionMainPanel>();
+        mainPanel.gameControlscript = data;
+        mainPanel.allGirls = Array.ConvertAll(monsterPrefabs, m => m.GetComponent<Enemy>());
+        mainPanel.girlPanel = new GameObject[8];
+        for (int i = 0; i < 8; i++) mainPanel.girlPanel[i] = GirlPanel("Girl" + i, main.transform).gameObject;
+
+        GameObject notification = UI("NotificationPanel", canvas, false);
+        NotificationPanel notice = notification.AddComponent<NotificationPanel>();
+        notice.notifText = Label("NotificationText", notification.transform);
+        NoButton ok = null;
+        ok = MakeButton("OkButton", notification.transform, () => ok.NoButtonOnClick(), "OK").gameObject.AddComponent<NoButton>();
+        ok.hidePanel = notification;
+
+        control.gameObject.AddComponent<DeleteFile>().notificationPanelscript = notice;
+        RUSureCaller next = control.gameObject.AddComponent<RUSureCaller>();
+        next.rUSurePopUpscript = popUp;
+        next.commandControlscript = control;
+        RUSureNextCaller nextCaller = control.gameObject.AddComponent<RUSureNextCaller>();
+        nextCaller.commandControl = control.gameObject;
+        nextCaller.QMessage = "All your buddies will be gone. Really delete?";
+        nextCaller.yesMessage = "Delete";
+        nextCaller.noMessage = "Keep";
+        nextCaller.inputCommand = "DeleteData";
+        AskingButton("DeleteButton", canvas, popUp, control, "Delete your saved data?", "DeleteData", "Delete Data");
+        LoadSceneOnClick back = null;
+        back = MakeButton("BackButton", canvas, () => back.LoadByIndex(0), "Back").gameObject.AddComponent<LoadSceneOnClick>();
+    }
+
+    // ---- scene 3: the opening dialogue ---------------------------------------------------------
+
+    public static void Dialogue()
+    {
+        Transform canvas = Common(new string[0]);
+        Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
+        DialogueManager manager = World("DialogueManager").AddComponent<DialogueManager>();
+
+        GameObject panel = UI("DialoguePanel", canvas, false);
+        DialogueTrigger trigger = panel.AddComponent<DialogueTrigger>();
+        panel.AddComponent<CanvasRenderer>();
+        panel.AddComponent<Button>().onClick.AddListener(trigger.DialogueOnClick);
+        trigger.animator = AnimatorOn(panel);
+        trigger.dialogueTalkerPhoto = ImageOf("TalkerPhoto", panel.transform, "");
+        trigger.dialogueTalkerName = Label("TalkerName", panel.transform);
+        trigger.dialogueText = Label("DialogueText", panel.transform);
+        trigger.nextChat = MakeButton("NextChatButton", panel.transform, trigger.DialogueOnClick, ">").gameObject;
+        trigger.mainDialoguePanel = panel;
+        trigger.dialogue = new global::Dialogue { sentences = new string[1] };
+
+        manager.sourceDialogue = new[]
+        {
+            new global::Dialogue
+            {
+                name = "Loyal Slave",
+                sentences = new[] { "Master, wake up! It is Halloween night.", "The monster girls are out looking for candies.",
+                    "Bring your candy balls, and maybe some of them will join you.", "Good luck, Master!" },
+                talkerPhotos = new[] { Picture("slave calm"), Picture("slave worried"), Picture("slave smiling") },
+                nosSentenceChangePhoto = new[] { 0, 1, 3 },
+                nosChangePhoto = new[] { 0, 1, 2 },
+                noEndSentence = new[] { 4 },
+                dialogueTriggerscript = trigger,
+            },
+            new global::Dialogue
+            {
+                name = "Diana",
+                sentences = new[] { "Hi there.", "Do you have candies?", "Then let us play!" },
+                talkerPhotos = new[] { Picture("diana") },
+                nosSentenceChangePhoto = new[] { 0 },
+                nosChangePhoto = new[] { 0 },
+                noEndSentence = new[] { 3 },
+                dialogueTriggerscript = trigger,
+            },
+        };
+
+        DialogueTester tester = World("DialogueTester").AddComponent<DialogueTester>();
+        tester.dialogueTriggerscript = trigger;
+        tester.dialoguePanel = panel;
+        tester.openingSFX = Clip("opening");
+        trigger.dialogueTesterscript = tester;
+        LoadSceneOnClick play = null, exit = null;
+        Button playButton = MakeButton("PlayButton", canvas, () => play.LoadByIndex(1), "Play");
+        play = playButton.gameObject.AddComponent<LoadSceneOnClick>();
+        playButton.gameObject.SetActive(false);
+        tester.playButton = playButton.gameObject;
+        Button exitButton = MakeButton("ExitButton", canvas, () => exit.LoadByIndex(0), "Menu");
+        exit = exitButton.gameObject.AddComponent<LoadSceneOnClick>();
+        exitButton.gameObject.SetActive(false);
+        tester.exitButton = exitButton.gameObject;
+    }
 }
