@@ -116,9 +116,9 @@ public static class Scenes
     }
 
     /// <summary>The confirm pop-up: question, Yes closing it and running CommandControl's command, No hiding it.</summary>
-    static RUSurePopUp PopUp(string name, Transform canvas, CommandControl control)
+    static RUSurePopUp PopUp(string name, Transform canvas, CommandControl control, bool active = false)
     {
-        GameObject go = UI(name, canvas);
+        GameObject go = UI(name, canvas, active);
         go.transform.position = new Vector3(640f, 360f, 0f);
         RUSurePopUp popUp = go.AddComponent<RUSurePopUp>();
         popUp.questionMessageText = Label("QuestionText", go.transform, "Are you sure?");
@@ -385,7 +385,7 @@ public static class Scenes
         Button retryButton = MakeButton("RetryButton", canvas, () => retry.LoadByIndex(1), "Retry");
         retry = retryButton.gameObject.AddComponent<LoadSceneOnClick>();
 
-        RUSurePopUp exitPopUp = PopUp("AreUSureExitPanel", canvas, control);
+        RUSurePopUp exitPopUp = PopUp("AreUSureExitPanel", canvas, control, true);
         NoButton openOptions = null, closeOptions = null, openTutorial = null;
         Button optionButton = MakeButton("OptionButton", canvas, () => openOptions.NoButtonOnClick(), "Options");
         GameObject options = UI("OptionPanel", canvas, false);

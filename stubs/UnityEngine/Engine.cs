@@ -89,7 +89,7 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Build(builders[index]);
             foreach (MonoBehaviour b in behaviours.ToArray())
-                if (Runnable(b)) Send(b, "OnLevelWasLoaded", index);
+                if (b.Alive && b.gameObject.activeInHierarchy) Send(b, "OnLevelWasLoaded", index);
             Removals();
         }
 
