@@ -180,14 +180,21 @@ public static class Scenes
         return Prefab(go);
     }
 
-    static GameObject Monster(int number, string name, string direction, int weight, int foodPlus, int damage)
+    /// <summary>A grid mover: tagged, on the blocking layer, with a box, a body and an animator.</summary>
+    static GameObject Mover(string name, string tag)
     {
         GameObject go = World(name);
-        go.tag = "Enemy";
+        go.tag = tag;
         go.layer = BlockingLayer;
         go.AddComponent<BoxCollider2D>();
         go.AddComponent<Rigidbody2D>();
         AnimatorOn(go);
+        return go;
+    }
+
+    static GameObject Monster(int number, string name, string direction, int weight, int foodPlus, int damage)
+    {
+        GameObject go = Mover(name, "Enemy");
         Enemy enemy = go.AddComponent<Enemy>();
         enemy.noMonster = number;
         enemy.enemyName = name;
@@ -285,12 +292,7 @@ public static class Scenes
         ui.AddComponent<UITextController>();
 
         GameObject panel = UI("UIPanel", canvas);
-        GameObject playerObject = World("Player");
-        playerObject.tag = "Player";
-        playerObject.layer = BlockingLayer;
-        playerObject.AddComponent<BoxCollider2D>();
-        playerObject.AddComponent<Rigidbody2D>();
-        AnimatorOn(playerObject);
+        GameObject playerObject = Mover("Player", "Player");
         Player player = playerObject.AddComponent<Player>();
         player.PlayerName = "Boy";
         player.playerCloseUpSprite = Picture("boy close-up");

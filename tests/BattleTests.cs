@@ -107,6 +107,8 @@ public class BattleTests : GameTest
         Assert.Equal(enemy.noMonster, GM.pet[0]);
         Assert.Contains(enemy, GM.scorePanelScript.listEnemy);
         Assert.Equal(new[] { enemy.noMonster }, GM.noPetListData);
+        GM.AddNoPetListData(enemy);
+        Assert.Equal(new[] { enemy.noMonster }, GM.noPetListData);
     }
 
     [Fact]
