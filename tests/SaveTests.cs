@@ -1,23 +1,19 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class SaveTests
+/// <summary>Job 13: the saving rules of GameControl.</summary>
+public class SaveTests : GameTest
 {
     [Fact]
     public void FirstLoadWritesDefaultsSaveLoadRoundTripsAndDeleteAnswers()
     {
-        string folder = Path.Combine(Path.GetTempPath(), "save-" + Guid.NewGuid());
-        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
-        Engine.Reset();
         GameControl control = new GameObject("Data").AddComponent<GameControl>();
 
         control.Load();
-        string file = Path.Combine(folder, "playerInfo.dat");
-        Assert.True(File.Exists(file));
+        Assert.True(File.Exists(SaveFile));
         Assert.Equal(100, control.playerFoodPointsGC);
         Assert.All(control.noMonsGC, n => Assert.Equal(0, n));
         Assert.All(control.petGC, p => Assert.Equal(-1, p));
