@@ -288,7 +288,7 @@ namespace UnityEngine
                 g.destroyed = true;
                 objects.Remove(g);
                 foreach (Component c in g.components)
-                    if (c is MonoBehaviour mb) { behaviours.Remove(mb); StopCoroutines(mb, null); }
+                    if (c is MonoBehaviour mb) { behaviours.Remove(mb); pendingStart.Remove(mb); StopCoroutines(mb, null); }
             }
             invokes.RemoveAll(call => !call.target.Alive);
         }
