@@ -305,17 +305,12 @@ namespace UnityEngine
             List<GameObject> outer = built;
             built = made;
             GameObject root;
-            try { root = CopyObject(source, null, map); } finally { built = outer; }
+            try { root = CopyObject(source, parent, map); } finally { built = outer; }
             if (outer != null) outer.AddRange(made);
             foreach (KeyValuePair<object, object> pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             root.name = source.name + "(Clone)";
-            if (parent != null)
-            {
-                root.transform.parentTransform = parent;
-                parent.children.Add(root.transform);
-                if (!worldPositionStays) root.transform.position = parent.position + source.transform.position;
-            }
+            if (parent != null && !worldPositionStays) root.transform.position = parent.position + source.transform.position;
             if (position.HasValue) root.transform.position = position.Value;
             if (outer == null)
                 foreach (GameObject go in made)

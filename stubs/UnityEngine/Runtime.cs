@@ -129,12 +129,7 @@ namespace UnityEngine
 
         static List<BoxCollider2D> Boxes()
         {
-            List<BoxCollider2D> boxes = new List<BoxCollider2D>();
-            foreach (GameObject go in Engine.objects)
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is BoxCollider2D box && box.enabled) boxes.Add(box);
-            return boxes;
+            return new List<BoxCollider2D>(Array.FindAll(Object.FindObjectsOfType<BoxCollider2D>(), box => box.enabled));
         }
 
         /// <summary>The nearest box on a layer in the mask that the segment touches.</summary>
@@ -221,9 +216,7 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject go in Engine.objects)
-                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() is Camera cam && cam.enabled) return cam;
-                return null;
+                return Array.Find(FindObjectsOfType<Camera>(), cam => cam.CompareTag("MainCamera") && cam.enabled);
             }
         }
 
