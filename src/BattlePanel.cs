@@ -62,10 +62,10 @@ public class BattlePanel : MonoBehaviour
             noTalker = 1;
         }
         Debug.Log("noTalker : " + noTalker);
-        // Random.Range with ints leaves out the maximum, so this gives 0 to 2 with a pet and only
-        // 0 (the player) without one.
-        int talkerRandom = Random.Range(0, noTalker);
-        // Range(0, 3) never returns 3, so this remap never happens.
+        // Random.Range with ints leaves out the maximum, so this gives 0 to 3 with a pet and 0
+        // (the player) or 1 (the enemy) without one.
+        int talkerRandom = Random.Range(0, noTalker + 1);
+        // 3 goes to the pet too, so the pet speaks half of the time.
         if (talkerRandom == 3)
         {
             talkerRandom = 2;
@@ -77,12 +77,12 @@ public class BattlePanel : MonoBehaviour
             if (playerAttacking)
             {
                 //playerattack chatnya
-                chat = playerGame.attackChat[Random.Range(0, playerGame.attackChat.Length - 1)];
+                chat = playerGame.attackChat[Random.Range(0, playerGame.attackChat.Length)];
                 if (GameManager.instance.equippedBall == 1)
                 {
                     // When equippedBall is 1, the invChat line replaces the attack line that was
                     // just picked.
-                    chat = playerGame.invChat[Random.Range(0, playerGame.invChat.Length - 1)];
+                    chat = playerGame.invChat[Random.Range(0, playerGame.invChat.Length)];
                 }
                 SoundManager.instance.PlayRandomBoyAttackSound();
 
@@ -91,7 +91,7 @@ public class BattlePanel : MonoBehaviour
             {
                 //player kena serang kata-katanya
 
-                chat = playerGame.damagedChat[Random.Range(0, playerGame.damagedChat.Length - 1)];
+                chat = playerGame.damagedChat[Random.Range(0, playerGame.damagedChat.Length)];
                 SoundManager.instance.PlayRandomBoyHurtSound();
             }
             Debug.Log("Player chat bubble");
@@ -107,12 +107,12 @@ public class BattlePanel : MonoBehaviour
             if (playerAttacking)
             {
                 //enemy kena serang chatnya
-                chat = enemy.damagedChat[Random.Range(0, enemy.damagedChat.Length - 1)];
+                chat = enemy.damagedChat[Random.Range(0, enemy.damagedChat.Length)];
                 SoundManager.instance.PlayRandomGirlHurtSound();
             }
             else
             {
-                chat = enemy.attackChat[Random.Range(0, enemy.attackChat.Length - 1)];
+                chat = enemy.attackChat[Random.Range(0, enemy.attackChat.Length)];
                 SoundManager.instance.PlayRandomGirlAttackSound();
             }
             Debug.Log("Enemy chat bubble");
@@ -133,7 +133,7 @@ public class BattlePanel : MonoBehaviour
             if (playerAttacking)
             {
                 //pet nyerang chatnya
-                int nochat = Random.Range(0, enemytemp.petAttackChat.Length - 1);
+                int nochat = Random.Range(0, enemytemp.petAttackChat.Length);
                 chat = enemytemp.petAttackChat[nochat];
                 SoundManager.instance.PlayRandomGirlAttackSound();
 
@@ -141,7 +141,7 @@ public class BattlePanel : MonoBehaviour
             else
             {
                 //pet kena serang chatnya
-                int noChat = Random.Range(0, enemytemp.petDamagedChat.Length - 1);
+                int noChat = Random.Range(0, enemytemp.petDamagedChat.Length);
                 chat = enemytemp.petDamagedChat[noChat];
                 SoundManager.instance.PlayRandomGirlHurtSound();
 

@@ -9,19 +9,18 @@ public class LoadSceneOnClick : MonoBehaviour
     */
     public void LoadByIndex(int sceneIndex)
     {
-        // Going back to scene 0 destroys the persistent singleton from the scene being left
-        // (GameManager from 1, DialogueManager from 3), so a new one starts fresh when that scene
-        // is loaded again.
+        // Going back to scene 0 from 1 destroys GameManager, and leaving scene 3 by any route
+        // destroys DialogueManager, so a new one starts fresh when that scene is loaded again.
         if (sceneIndex == 0)
         {
             if (Application.loadedLevel == 1)
             {
                 Destroy(GameManager.instance.gameObject);
             }
-            if (Application.loadedLevel == 3)
-            {
-                Destroy(DialogueManager.instance.gameObject);
-            }
+        }
+        if (Application.loadedLevel == 3)
+        {
+            Destroy(DialogueManager.instance.gameObject);
         }
 
         Debug.Log("LOAD SCENEINDEX : " + sceneIndex);

@@ -84,6 +84,26 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void WithoutAPetTheBoyOrTheMonsterSaysAnyOfTheirLines()
+    {
+        StartWorld();
+        GM.playerFoodPoints = 1000;
+        var said = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 16; i++)
+        {
+            Face(out Enemy enemy);
+            enemy.hurtChance = 0f;
+            Click("RightButton");
+            Wait(1f);
+            foreach (string bubble in new[] { "PlayerChatText", "EnemyChatText" })
+                if (Find(bubble) != null) said.Add(TextOf(bubble));
+            WaitTurn();
+        }
+        Assert.Contains("No fair!", said);
+        Assert.Contains("Here it comes!", said);
+    }
+
+    [Fact]
     public void HypnotisedMonsterFollowsAsTempPetThenJoins()
     {
         StartWorld();

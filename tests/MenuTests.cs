@@ -88,6 +88,29 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void OpeningDialogueEndsAgainAfterTheGameAndTheMenu()
+    {
+        Load(0);
+        for (int visit = 0; visit < 2; visit++)
+        {
+            Wait(1f);
+            Click("PlayButton");
+            for (int i = 0; i < 6; i++)
+            {
+                Wait(4f);
+                if (Find("DialoguePanel") != null) Click("DialoguePanel");
+            }
+            Wait(1f);
+            Click("PlayButton");
+            Wait(3f);
+            Click("OptionButton");
+            Click("MenuButton");
+            Click("YesButton");
+        }
+        Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
     public void CollectionShowsCountsSilhouettesAndHidesExtraPanels()
     {
         WriteSave(100, new[] { 2, 0, 1, 0, 0, 3 });
