@@ -61,16 +61,19 @@ public static class Scenes
         return image;
     }
 
-    /// <summary>A button that plays its click through ButtonDefault, then runs the handler it is wired to.</summary>
-    static Button MakeButton(string name, Transform parent, UnityAction onClick, string label = null)
+    /// <summary>A button that plays its click through ButtonDefault (unless clickSound is false), then runs the handler it is wired to.</summary>
+    static Button MakeButton(string name, Transform parent, UnityAction onClick, string label = null, bool clickSound = true)
     {
         GameObject go = UI(name, parent);
         go.AddComponent<Image>();
         go.AddComponent<CanvasRenderer>();
         Button button = go.AddComponent<Button>();
-        ButtonDefault sound = go.AddComponent<ButtonDefault>();
-        sound.clickSound = Clip("click");
-        button.onClick.AddListener(sound.DefButtonOnClick);
+        if (clickSound)
+        {
+            ButtonDefault sound = go.AddComponent<ButtonDefault>();
+            sound.clickSound = Clip("click");
+            button.onClick.AddListener(sound.DefButtonOnClick);
+        }
         if (onClick != null) button.onClick.AddListener(onClick);
         if (label != null) Label(name + "Text", go.transform, label);
         return button;
@@ -83,8 +86,8 @@ public static class Scenes
         return animator;
     }
 
-    /// <summary>The SoundManager, AdMobManager, canvas and LoadingPanel that every scene holds.</summary>
-    static Transform Common(string[] inputForAd)
+    /// <summary>The SoundManager playing the scene's music, AdMobManager, canvas and LoadingPanel that every scene holds.</summary>
+    static Transform Common(int scene)
     {
         GameObject sound = World("SoundManager");
         SoundManager soundManager = sound.AddComponent<SoundManager>();
@@ -99,8 +102,9 @@ public static class Scenes
         soundManager.boyAttackSound = Clips("boy attack");
         soundManager.boyHurtSound = Clips("boy hurt");
         soundManager.startVoice = Clips("boy lets go", "boy here we go");
-        AdMobManager ads = World("AdMobManager").AddComponent<AdMobManager>();
-        ads.inputForAd = inputForAd;
+        soundManager.musicSource.clip = soundManager.musicScene[scene];
+        soundManager.musicSource.Play();
+        World("AdMobManager").AddComponent<AdMobManager>().inputForAd = new[] { "Load0" };
         Transform canvas = UI("Canvas", null).transform;
         Label("LoadingText", UI("LoadingPanel", canvas).transform, "Loading...");
         return canvas;
@@ -124,6 +128,7 @@ public static class Scenes
         popUp.questionMessageText = Label("QuestionText", go.transform, "Are you sure?");
         RUSureYesButton yes = null;
         Button yesButton = MakeButton("YesButton", go.transform, () => go.SetActive(false));
+        yesButton.transform.position = go.transform.position + new Vector3(-80f, -60f, 0f);
         yesButton.onClick.AddListener(() => yes.RUSureYesOnClick());
         yes = yesButton.gameObject.AddComponent<RUSureYesButton>();
         yes.commandControlscript = control;
@@ -138,12 +143,12 @@ public static class Scenes
         return popUp;
     }
 
-    /// <summary>A button that asks through the pop-up before CommandControl runs inputCommand.</summary>
+    /// <summary>A button that runs first (if any), then asks through the pop-up before CommandControl runs inputCommand.</summary>
     static RUSureCaller AskingButton(string name, Transform parent, RUSurePopUp popUp, CommandControl control,
-        string question, string command, string label)
+        string question, string command, string label, UnityAction first = null)
     {
         RUSureCaller caller = null;
-        Button button = MakeButton(name, parent, () => caller.RUSurePopUpOnClick(), label);
+        Button button = MakeButton(name, parent, () => { if (first != null) first(); caller.RUSurePopUpOnClick(); }, label);
         caller = button.gameObject.AddComponent<RUSureCaller>();
         caller.rUSurePopUpscript = popUp;
         caller.commandControlscript = control;
@@ -283,7 +288,7 @@ public static class Scenes
 
     public static void Game()
     {
-        Transform canvas = Common(new[] { "Load0" });
+        Transform canvas = Common(1);
         CommandControl control = Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
         World("Loader").AddComponent<Loader>().gameManager = gameManagerPrefab;
 
@@ -299,10 +304,10 @@ public static class Scenes
         player.attackChat = new[] { "Take this candy ball!", "Here it comes!" };
         player.invChat = new[] { "Look into the ball...", "You feel sleepy..." };
         player.damagedChat = new[] { "Ouch, my candies!", "Hey, stop it!" };
-        player.upButton = MakeButton("UpButton", panel.transform, null);
-        player.downButton = MakeButton("DownButton", panel.transform, null);
-        player.leftButton = MakeButton("LeftButton", panel.transform, null);
-        player.rightButton = MakeButton("RightButton", panel.transform, null);
+        player.upButton = MakeButton("UpButton", panel.transform, null, null, false);
+        player.downButton = MakeButton("DownButton", panel.transform, null, null, false);
+        player.leftButton = MakeButton("LeftButton", panel.transform, null, null, false);
+        player.rightButton = MakeButton("RightButton", panel.transform, null, null, false);
         player.foodText = Label("CandyText", panel.transform, "Candies:");
         player.moveSound1 = Clip("step 1");
         player.moveSound2 = Clip("step 2");
@@ -316,7 +321,7 @@ public static class Scenes
 
         GameObject cameraObject = World("Main Camera");
         cameraObject.tag = "MainCamera";
-        cameraObject.AddComponent<Camera>();
+        cameraObject.AddComponent<Camera>().orthographicSize = 2.5f;
         cameraObject.AddComponent<CameraController>().player = playerObject;
 
         ChangeBallOnClick ball = null;
@@ -436,7 +441,7 @@ public static class Scenes
 
     public static void Menu()
     {
-        Transform canvas = Common(new string[0]);
+        Transform canvas = Common(0);
         CommandControl control = Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
         RUSurePopUp popUp = PopUp("RUSurePopUp", canvas, control);
 
@@ -502,7 +507,7 @@ public static class Scenes
 
     public static void Collection()
     {
-        Transform canvas = Common(new string[0]);
+        Transform canvas = Common(2);
         CommandControl control = Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
         RUSurePopUp popUp = PopUp("RUSurePopUp", canvas, control);
         GameControl data = World("CollectionDataControl").AddComponent<GameControl>();
@@ -525,13 +530,16 @@ public static class Scenes
         RUSureCaller next = control.gameObject.AddComponent<RUSureCaller>();
         next.rUSurePopUpscript = popUp;
         next.commandControlscript = control;
-        RUSureNextCaller nextCaller = control.gameObject.AddComponent<RUSureNextCaller>();
+        control.motherYesPost = popUp.yesTextButton.transform.parent.gameObject;
+        RUSureNextCaller nextCaller = null;
+        RUSureCaller delete = AskingButton("DeleteButton", canvas, popUp, control, "Delete your saved data?", "NextRUSure",
+            "Delete Data", () => nextCaller.IsiNextRUSure());
+        nextCaller = delete.gameObject.AddComponent<RUSureNextCaller>();
         nextCaller.commandControl = control.gameObject;
         nextCaller.QMessage = "All your buddies will be gone. Really delete?";
         nextCaller.yesMessage = "Delete";
         nextCaller.noMessage = "Keep";
         nextCaller.inputCommand = "DeleteData";
-        AskingButton("DeleteButton", canvas, popUp, control, "Delete your saved data?", "DeleteData", "Delete Data");
         LoadSceneOnClick back = null;
         back = MakeButton("BackButton", canvas, () => back.LoadByIndex(0), "Back").gameObject.AddComponent<LoadSceneOnClick>();
     }
@@ -540,7 +548,7 @@ public static class Scenes
 
     public static void Dialogue()
     {
-        Transform canvas = Common(new string[0]);
+        Transform canvas = Common(3);
         Commands("DeleteData", "Load0", "Restart", "NextRUSure", "Quit");
         DialogueManager manager = World("DialogueManager").AddComponent<DialogueManager>();
 

@@ -138,12 +138,22 @@ public class MenuTests : GameTest
         Assert.Null(Find("RUSurePopUp"));
         Assert.Equal(" Joined : 2", TextOf("Girl0Score"));
         Click("DeleteButton");
+        Vector3 yes = Find("YesButton").transform.position;
+        Click("YesButton");
+        Assert.Equal("All your buddies will be gone. Really delete?", TextOf("QuestionText"));
+        Assert.Equal(yes + new Vector3(0, 20), Find("RUSurePopUp").transform.position);
+        Click("NoButton");
+        Assert.Null(Find("RUSurePopUp"));
+        Assert.Equal(" Joined : 2", TextOf("Girl0Score"));
+        Click("DeleteButton");
+        Click("YesButton");
         Click("YesButton");
         Assert.Equal("Data Has Been Deleted.", TextOf("NotificationText"));
         Assert.Equal("???", TextOf("Girl0Name"));
         Click("OkButton");
         File.Delete(SaveFile);
         Click("DeleteButton");
+        Click("YesButton");
         Click("YesButton");
         Assert.Equal("Sorry, no Data Found.", TextOf("NotificationText"));
     }
@@ -156,8 +166,9 @@ public class MenuTests : GameTest
         CommandControl control = Find("CommandControl").GetComponent<CommandControl>();
         control.allCommands = new[] { "Erase", "GoTo2", "Again", "Ask", "Leave" };
         control.inputCommand = "Ask";
-        control.GetComponent<RUSureNextCaller>().inputCommand = "Leave";
-        control.GetComponent<RUSureNextCaller>().IsiNextRUSure();
+        RUSureNextCaller next = Find("DeleteButton").GetComponent<RUSureNextCaller>();
+        next.inputCommand = "Leave";
+        next.IsiNextRUSure();
         control.ActivateCommand();
         Assert.Equal("All your buddies will be gone. Really delete?", TextOf("QuestionText"));
         Assert.Equal("Delete", TextOf("YesText"));

@@ -165,6 +165,7 @@ public class PlayTests : GameTest
     [Fact]
     public void RandomAdShowsLoadingPanelThenCoolsDownUnlessForced()
     {
+        Load(0);
         StartWorld();
         AdMobManager ads = AdMobManager.instance;
         Assert.True(ads.interstitial.IsLoaded());
@@ -183,8 +184,8 @@ public class PlayTests : GameTest
         ads.PanggilRandomAdRUSure(0);
         Wait(0.1f);
         Assert.False(ads.loadingPanel.activeSelf);
-        ads.commandControlscriptAd.inputCommand = "Load0";
-        ads.PanggilRandomAdRUSure(3);
+        Click("OptionButton");
+        Click("MenuButton");
         Wait(0.1f);
         Assert.True(ads.loadingPanel.activeSelf);
         Wait(2f);
@@ -198,14 +199,14 @@ public class PlayTests : GameTest
     [Fact]
     public void SoundsForMusicStepsAndVoices()
     {
+        Load(0);
+        Assert.Equal("menu music", SoundManager.instance.musicSource.clip.name);
+        Assert.True(SoundManager.instance.musicSource.isPlaying);
         Load(1);
         Wait(2.1f);
         Assert.StartsWith("boy ", SoundManager.instance.voiceSound.clip.name);
         Arrange(out _);
-        Button right = Find("RightButton").GetComponent<Button>();
-        right.OnPointerDown();
-        Engine.Frame();
-        right.OnPointerUp();
+        Click("RightButton");
         AudioSource effects = SoundManager.instance.efxSource;
         Assert.StartsWith("step", effects.clip.name);
         Assert.InRange(effects.pitch, 0.95f, 1.05f);

@@ -42,6 +42,12 @@ public class WorldTests : GameTest
         GameObject.FindWithTag("Exit").transform.position = player + new Vector3(3, 3);
         Wait(0.1f);
         Assert.Equal(225f, Find("LoveArrow").transform.localRotation.eulerAngles.z, 3);
+        foreach (Vector3 cell in new[] { new Vector3(4, 3), new Vector3(5, 4) })
+        {
+            ThePlayer.transform.position = cell;
+            Engine.Frame();
+            Assert.Equal(cell + new Vector3(0, 0, -10f), Find("Main Camera").transform.position);
+        }
     }
 
     [Theory]
