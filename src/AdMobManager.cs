@@ -22,6 +22,7 @@ public class AdMobManager : MonoBehaviour
 
     private float deltaIntervalTime;
     public bool adSeen;
+    private bool adFailed;
     
 	void Awake ()
     {
@@ -34,6 +35,7 @@ public class AdMobManager : MonoBehaviour
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);
@@ -50,6 +52,16 @@ public class AdMobManager : MonoBehaviour
     
     void Update()
     {
+        // A failed load drops the request and hides the panel here, on the main thread; the failed
+        // interstitial counts as seen, so the next ad asked for requests a new one.
+        if (adFailed)
+        {
+            adFailed = false;
+            AdIsON = false;
+            adSeen = true;
+            LoadingPanelOff();
+        }
+
         // During the cooldown, requests that came in are dropped by resetting AdIsON each frame.
         if (adTime == false)
         {
@@ -66,7 +78,7 @@ public class AdMobManager : MonoBehaviour
         if (interstitial != null && adTime == true && AdIsON == true)
         {
             // The loading panel stays up while a requested ad has not loaded yet, and Show is
-            // retried every frame until it loads.
+            // retried every frame until it loads or its load fails.
             loadingPanel.SetActive(true);
             if (interstitial.IsLoaded())
             {
@@ -169,6 +181,7 @@ public class AdMobManager : MonoBehaviour
         Debug.Log("AdMobManager,RequestInterstitial()");
         adUnitId = "YOUR_AD_UNIT_ID";
         interstitial = new InterstitialAd(adUnitId);
+        interstitial.OnAdFailedToLoad += (sender, args) => adFailed = true;
 
         adrequest = new AdRequest.Builder().Build();
         interstitial.LoadAd(adrequest);

@@ -302,9 +302,8 @@ public class BoardManager : MonoBehaviour
     Vector3 RandomPositionPlayerPet()
     {
         Debug.Log("BoardManager, RandomPositionPlayerPet()");
-        // This is the same list as gridPositions, not a copy, so every rejected candidate is also
-        // removed from the real pool.
-        List<Vector3> tempGridpost = gridPositions;
+        // A copy of gridPositions, so a rejected candidate stays in the real pool.
+        List<Vector3> tempGridpost = new List<Vector3>(gridPositions);
         bool ketemu = false;
         int indexGrid = 0;
 
@@ -340,17 +339,12 @@ public class BoardManager : MonoBehaviour
                 return new Vector3(2f, 2f, 2f);
             }
         }
-        // Removes a second element at the chosen index, and the pet index is shifted down if it
-        // sat after that slot.
-        gridPositions.RemoveAt(indexGrid);
-        if (indexGrid < temPetTempIndex)
-        {
-            temPetTempIndex--;
-        }
+        // The copy's indexes differ from the pool's, so both cells leave the pool by value.
+        gridPositions.Remove(playerStartPos);
 
         Debug.Log("removing grid position >>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>");
-        Debug.Log("gridPositions[" + temPetTempIndex + "] : " + gridPositions[temPetTempIndex]);
-        gridPositions.RemoveAt(temPetTempIndex);
+        Debug.Log("tempGridpost[" + temPetTempIndex + "] : " + tempGridpost[temPetTempIndex]);
+        gridPositions.Remove(tempGridpost[temPetTempIndex]);
         return playerStartPos;
 
     }

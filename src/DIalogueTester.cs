@@ -21,7 +21,7 @@ public class DialogueTester : MonoBehaviour
         Debug.Log("DialogueTester, Start()");
         SoundManager.instance.PlaySingle(openingSFX);
         dialogueTriggerscript.talkerName = "Loyal Slave";
-        // Starts the talker at sentence 0, although the Dialogue's own counter is not reset here.
+        // Starts the talker at sentence 0; the Dialogue's counter goes on from the sentence shown.
         dialogueTriggerscript.noSentence = 0;
 
         // The 3 second delay lets the opening sound play before the panel appears.

@@ -23,8 +23,7 @@ public class Dialogue
     [TextArea(3, 10)]
     public string[] sentences;
     /// <summary>
-    /// The counter lives on the Dialogue in DialogueManager, which survives scene loads, so
-    /// progress carries over unless reset.
+    /// The sentence after the one DialogueTrigger last showed for this speaker.
     /// </summary>
     private int noSentence;
 
@@ -38,15 +37,15 @@ public class Dialogue
     private bool endChat; // endChat di shared ke script Dialoguetester
 
     /// <summary>
-    /// Advances the counter and mirrors it into DialogueTrigger, so the trigger's noSentence always
-    /// follows the source after each line.
+    /// Advances the counter from the sentence DialogueTrigger just showed and mirrors it back, so a
+    /// speaker that PindahTalker starts at a later sentence goes on from there.
     /// </summary>
     public void nextChat()  // Membuat supaya noSentence dan noSentence di DialogueTrigger bisa bertambah saat kalimat berikutnya
     {
         Debug.Log("Dialogue, nextChat()");
         // Incremented before the end check, so an end number of 3 ends the chat after sentence 2
         // has been shown.
-        noSentence++;
+        noSentence = dialogueTriggerscript.noSentence + 1;
         dialogueTriggerscript.noSentence = noSentence;
 
         

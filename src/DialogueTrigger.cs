@@ -106,8 +106,8 @@ public class DialogueTrigger : MonoBehaviour
                 }
 
                 // Stops earlier typing so two coroutines never write to dialogueText at once. This
-                // also stops the coroutine that is running, so nothing after this line runs on
-                // this path, including the endChat check below.
+                // also stops the coroutine that is running at its next yield, so on this path the
+                // endChat check below runs only up to its wait.
                 StopAllCoroutines();
                 //memanggil coroutine najdi efek jalan
                 StartCoroutine(TypeSentence());
@@ -131,10 +131,10 @@ public class DialogueTrigger : MonoBehaviour
         {
             //mengendcek atau mengclose DialoguePanel
             animator.SetTrigger("EndDialogue");
-            yield return new WaitForSeconds(.25f);
-
             //merevert si endchat pada script Dialogue menjadi false , digunakan pada saat kita mau load scene buat dialogueTester
+            // Reset before the wait: StopAllCoroutines above ends this coroutine at its next yield.
             endChat = false;
+            yield return new WaitForSeconds(.25f);
         }
     }
 

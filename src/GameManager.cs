@@ -97,9 +97,10 @@ public class GameManager : MonoBehaviour
             }
             else if (instance != this)
             {
-                // Destroy takes effect at the end of the frame, so this duplicate still finishes
-                // the rest of the setup in this call.
+                // Destroy takes effect at the end of the frame, so the duplicate leaves here before
+                // loading data and setting up the board a second time.
                 Destroy(gameObject);
+                return;
             }
             DontDestroyOnLoad(gameObject);
 

@@ -20,9 +20,9 @@ public class Talking : MonoBehaviour {
         
         sentence = inputString;
         displayTime = toDisplayTime;
-        // A new call cancels a typing run already in progress; an Invoke already scheduled still
-        // fires.
+        // A new call cancels a typing run already in progress and the earlier sentence's hide.
         StopAllCoroutines();
+        CancelInvoke("NonAktifkan");
         StartCoroutine(TypeSentence());
     }
 

@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
         Debug.unityLogger.logEnabled = false;
+        GoogleMobileAds.Api.InterstitialAd.offline = false;
         Scenes.Setup();
         UnityEngine.Random.InitState(7);
     }

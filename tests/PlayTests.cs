@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -194,6 +195,17 @@ public class PlayTests : GameTest
         ads.PanggilRandomAd(1);
         Wait(0.1f);
         Assert.True(ads.loadingPanel.activeSelf);
+
+        InterstitialAd.offline = true;
+        Wait(32f);
+        ads.PanggilRandomAd(0);
+        Wait(0.1f);
+        Assert.False(ads.loadingPanel.activeSelf);
+        InterstitialAd.offline = false;
+        ads.PanggilRandomAd(0);
+        Wait(0.1f);
+        Assert.True(ads.loadingPanel.activeSelf);
+        Assert.True(ads.adSeen);
     }
 
     [Fact]
@@ -243,6 +255,13 @@ public class PlayTests : GameTest
         while (bubble.gameObject.activeSelf) { hidden++; Engine.Frame(); }
         Assert.InRange(hidden, 3 * 60, 4 * 60);
         for (int i = hidden; i < 8 * 60 - 1; i++, Engine.Frame()) Assert.False(bubble.gameObject.activeSelf);
+        enemy.transform.position = ThePlayer.transform.position + new Vector3(0, 12);
+        bubble.gameObject.SetActive(true);
+        bubble.InputTalk("Boo!", 3f);
+        Wait(2f);
+        bubble.InputTalk("Boo again!", 3f);
+        Wait(2f);
+        Assert.True(bubble.gameObject.activeSelf);
 
         ThePlayer.PopUpTextIngame("hello", true);
         Assert.Contains(Object.FindObjectsOfType<Text>(), t => t.text == "hello");

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,6 +31,10 @@ public class WorldTests : GameTest
         Enemy pet = GM.enemies.Single(e => e.CompareTag("Pet"));
         Assert.Equal(2, pet.noMonster);
         Assert.Equal(player + new Vector3(1, 0), pet.transform.position);
+        Vector3[] taken = Object.FindObjectsOfType<BoxCollider2D>().Select(c => c.transform.position).ToArray();
+        List<Vector3> pool = (List<Vector3>)typeof(BoardManager).GetField("gridPositions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(board);
+        Assert.Equal(Enumerable.Range(1, board.columns - 2).SelectMany(x => Enumerable.Range(1, board.row - 2)
+            .Select(y => new Vector3(x, y))).Where(cell => !taken.Contains(cell)), pool);
         Assert.Equal(2, Count("Enemy"));
         Assert.Equal(1, Count("Exit"));
         Assert.True(Vector3.Distance(GameObject.FindWithTag("Exit").transform.position, player) >= 2.5f);

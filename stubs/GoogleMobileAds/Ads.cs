@@ -1,4 +1,5 @@
 // Stand-in for Google's mobile ads SDK (not its code): a blank interstitial loads at once; no network.
+// A test sets offline to stand for a device without one: every load then fails.
 using System;
 using UnityEngine;
 
@@ -17,9 +18,17 @@ namespace GoogleMobileAds.Api
         readonly string adUnitId;
         bool loaded;
 
+        public static bool offline;
+
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 
-        public void LoadAd(AdRequest request) { loaded = true; }
+        public void LoadAd(AdRequest request)
+        {
+            if (!offline) loaded = true;
+            else if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
+        }
 
         public bool IsLoaded() { return loaded; }
 

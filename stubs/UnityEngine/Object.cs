@@ -206,6 +206,8 @@ namespace UnityEngine
         public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Call(this, methodName, Engine.now + time)); }
+
+        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(call => call.target == this && call.method == methodName); }
     }
 
     public class Coroutine
