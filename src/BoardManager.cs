@@ -102,56 +102,56 @@ public class BoardManager : MonoBehaviour
                     {
                         // Index is built as text: prefix 0 plus the digit, so "04" parses to 4.
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "4")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (x == -1 && y == row && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "3")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (x == columns && y == -1 && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "6")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (x == columns && y == row && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "5")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (x == -1 && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "0")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (x == columns && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "1")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (y == -1 && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "7")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
                     if (y == row && !checkInstatialte)
                     {
                         instance = Instantiate(outerWallTiles[int.Parse(outerWallRandOccur + "2")], new Vector3(x, y, 0f),
-                        Quaternion.identity) as GameObject;
+                        Quaternion.identity);
                         checkInstatialte = true;
                         instance.transform.SetParent(boardHolder);
                     }
@@ -161,7 +161,7 @@ public class BoardManager : MonoBehaviour
                 else
                 {
                     GameObject instance2 =
-                    Instantiate(toInstantiate, new Vector3(x, y, 0f), Quaternion.identity) as GameObject;
+                    Instantiate(toInstantiate, new Vector3(x, y, 0f), Quaternion.identity);
 
                     instance2.transform.SetParent(boardHolder);
                 }
@@ -227,7 +227,7 @@ public class BoardManager : MonoBehaviour
                 tileChoice = arrayRareMonster[hitMonster];
                 Debug.Log("RAREMONSTERGENERATED");
             }
-            GameObject instantiatedEnemy = Instantiate(tileChoice, randomPosition, Quaternion.identity) as GameObject;
+            GameObject instantiatedEnemy = Instantiate(tileChoice, randomPosition, Quaternion.identity);
 
 
             // Every spawned prefab needs an Enemy component, else the name lookup throws.
@@ -363,7 +363,7 @@ public class BoardManager : MonoBehaviour
             if (arrayNoPet[i] > -1)
             {
                 GameObject tileChoice = arrayJenisMusuh[arrayNoPet[i]];
-                GameObject instPet = Instantiate(tileChoice, petFirstPost, Quaternion.identity) as GameObject;
+                GameObject instPet = Instantiate(tileChoice, petFirstPost, Quaternion.identity);
                 instPet.tag = "Pet";
                 Debug.Log("Buat Pet : " + arrayNoPet[i]);
                 CreateBubbleChat(instPet);

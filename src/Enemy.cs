@@ -375,7 +375,7 @@ public class Enemy : MovingObject
 
         // CeilToInt reduces the offset to a direction for the animator. A full-tile step such as
         // (-1,0) stays (-1,0).
-        MoveAnimation(animator, (int)Mathf.CeilToInt(deltaPost.x), (int)Mathf.CeilToInt(deltaPost.y));
+        MoveAnimation(animator, Mathf.CeilToInt(deltaPost.x), Mathf.CeilToInt(deltaPost.y));
 
         StartCoroutine(SmoothMovement(GameManager.instance.playerLastPost));
 
@@ -563,7 +563,7 @@ public class Enemy : MovingObject
 
         StartCoroutine(SmoothBump(currpost, targetPlayer.gameObject.transform.position));
         Vector2 deltaVector2 = targetPlayer.gameObject.transform.position - currpost;
-        MoveAnimation(animator, (int)Mathf.CeilToInt(deltaVector2.x), (int)Mathf.CeilToInt(deltaVector2.y));
+        MoveAnimation(animator, Mathf.CeilToInt(deltaVector2.x), Mathf.CeilToInt(deltaVector2.y));
 
         // Damage is applied only after the longest of the bump, the attack animation and the pet
         // support animation has finished.

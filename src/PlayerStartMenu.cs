@@ -20,8 +20,8 @@ public class PlayerStartMenu : MonoBehaviour {
         inverseMoveTime = 1f / moveTime;
         animator = GetComponent<Animator>();
 
-        Vector2 beStart = ((Vector2)transform.position);
-        Vector2 beEnd = ((Vector2)targetPost);
+        Vector2 beStart = transform.position;
+        Vector2 beEnd = targetPost;
 
         Vector2 beDest = beEnd - beStart;
 
