@@ -555,7 +555,7 @@ public class Enemy : MovingObject
         yield return new WaitForSeconds(enemyAttackSceneTime);
         // The pet is looked up again because the pet state may have changed during the wait.
         BattleSceneOn(false, GameManager.instance.CariPet(" "));
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(enemyAttackCloseSceneTime);
         GameManager.instance.battlePanel.SetActive(false);
 
         SoundManager.instance.RandomizeSfx(enemyAttack1, enemyAttack2);
