@@ -17,8 +17,7 @@ public class NextImageOnClick : MonoBehaviour {
 		// there is nothing to cycle to.
 		if (noImage > -1 && GameManager.instance.noPetListData.Count > 1) {
 			int noPetdiPlayerList = CariNomorDiArray (noImage, GameManager.instance.noPetListData);
-			int noBerikutnya = CariBerikutnya (noPetdiPlayerList, GameManager.instance.noPetListData, isIncrement);
-			noImage = noBerikutnya;
+			noImage = CariBerikutnya (noPetdiPlayerList, GameManager.instance.noPetListData, isIncrement);
 			Debug.Log ("noImage : " + noImage);
 			PetPanelImage petPanelImagescript = petPanelImage.GetComponent<PetPanelImage> ();
 			petPanelImagescript.noImage = noImage;
