@@ -82,12 +82,12 @@ public class Player : MovingObject {
 	/// <summary>
 	/// true shows all four move buttons, false hides them.
 	/// </summary>
-	private void EnableMoveButton(bool disabled){
+	private void EnableMoveButton(bool enable){
 		
-		upButton.gameObject.SetActive (disabled);
-		downButton.gameObject.SetActive (disabled);
-		rightButton.gameObject.SetActive (disabled);
-		leftButton.gameObject.SetActive (disabled);
+		upButton.gameObject.SetActive (enable);
+		downButton.gameObject.SetActive (enable);
+		rightButton.gameObject.SetActive (enable);
+		leftButton.gameObject.SetActive (enable);
 	}
 
 	// Use this for initialization
